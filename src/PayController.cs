@@ -103,13 +103,20 @@ public class PayController {
 		
 		switch(item.rewardType){
 		case 1:
+			PlayerSelf.Instance.Gold += item.rewardGold;
 			break;
 		case 2:				
+			PlayerSelf.Instance.Diamond += int.Parse(item.rewardNum);
 			break;
 		case 3:				
+			foreach(Item goods in ToolUtility.GetItemsByString(item.rewardNum))
+				PlayerSelf.Instance.mBackPack.AddItem(goods);
 			break;
 		case 4:
+			PlayerSelf.Instance.AddPartner(int.Parse(item.rewardNum));
 			break;
 		}
+		PlayerSelf.Instance.Save();
+		DelegateEventHandle.ResUpdateNotify();
 	}
 }

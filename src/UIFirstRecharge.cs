@@ -7,7 +7,7 @@ public class UIFirstRecharge : UIWindow {
     public Button m_Close;
 
     public override void InitWindowOnAwake() {
-        windowId = WindowID.WindowID_BianNv1;
+        windowId = WindowID.WindowID_FirstRecharge;
         windowType = WindowType.Normal;
 
         EventTriggerListener.Get(m_RechargeBtn.gameObject).onClick = OnRechargeBtnClick;

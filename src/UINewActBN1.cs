@@ -92,7 +92,7 @@ public class UINewActBN1 : UIWindow {
         if (mCallback != null) {
             data = new UIWindowManager.CallbackData() { 
                 mWinId = WinId, 
-                mData = la, 
+                mData = this.data, 
                 mDiyStr = PlayerSelf.Instance.mNewActivityBNvBuy2 && PlayerSelf.Instance.mNewActivityBNvBuy3 ? "BuySuccess" : "NoBuy"
             };
             mCallback(data);

@@ -109,7 +109,7 @@ public class UINewActZhaoXin1 : UIWindow
             UIWindowManager.CallbackData data = new UIWindowManager.CallbackData()
             {
                 mWinId = WinId,
-                mData = la,
+                mData = this.data,
                 mDiyStr = PlayerSelf.Instance.mNewActivityZhaoXBuy2 && PlayerSelf.Instance.mNewActivityZhaoXBuy3 ? "BuySuccess" : "NoBuy",
             };
             mCallback(data);

@@ -12,7 +12,7 @@ public class UISecondRecharge : UIWindow
 
     public override void InitWindowOnAwake()
     {
-        windowId = WindowID.WindowID_BianNv1;
+        windowId = WindowID.WindowID_SecondRecharge;
         windowType = WindowType.Normal;
 
         EventTriggerListener.Get(m_RechargeBtn.gameObject).onClick = OnRechargeBtnClick;

@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.ProtocolBuffers;
-using Msg.ClientMessage;
-using DG.Tweening;
 
 
 /// <summary>

@@ -1,8 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.ProtocolBuffers;
-using DG.Tweening;
-using Msg.ClientMessage;
 
 
 /// <summary>

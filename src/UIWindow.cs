@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Msg.ClientMessage;
 
 using System.Collections.Generic;
 /// <summary>

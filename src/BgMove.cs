@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// 战斗背景移动
+/// </summary>
+public class BgMove : MonoBehaviour
+{
+}

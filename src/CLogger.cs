@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace Core
+{
+    public class CLogger
+    {
+        public static void Log(string msg)
+        {
+            Debug.Log(msg);
+        }
+    }
+}

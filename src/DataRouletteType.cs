@@ -1,0 +1,8 @@
+public enum DataRouletteType
+{
+    Gold = 1,
+    Diamond,
+    Props,
+    Partner,
+    Equip,
+}

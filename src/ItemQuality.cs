@@ -1,0 +1,7 @@
+public enum ItemQuality
+{
+    White = 1,
+    Green,
+    Blue,
+    Purple,
+}

@@ -1,0 +1,7 @@
+public enum PlatformType
+{
+    Normal = 0,
+    PT360,
+    PTAnzhi,
+    PTXiaomi,
+}

@@ -1,0 +1,6 @@
+public enum UIEventState
+{
+    Ready = 0,
+    Process,
+    End,
+}

@@ -1,0 +1,5 @@
+public enum UIEventType
+{
+    Show = 0,
+    Hide,
+}

@@ -1,0 +1,6 @@
+public enum WindowType
+{
+    Fixed = 0,
+    Normal,
+    Popup,
+}

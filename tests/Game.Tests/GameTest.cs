@@ -1,0 +1,40 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts the game afresh as the host does (a new player, nothing saved), waits until the
+/// lobby is reached, then drives it with the host's own commands.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+	protected GameTest()
+	{
+		PlayerLoop.Reset();
+		Program.Start();
+		Run("wait 3");
+	}
+
+	public void Dispose()
+	{
+		UnityPlayerNativeActivity.PaySucceedsForTest = false;
+		PlayerLoop.Reset();
+	}
+
+	protected static string Run(string line)
+	{
+		return Program.Run(line);
+	}
+
+	protected static string Screen()
+	{
+		return Program.Run("screen");
+	}
+
+	protected static PlayerSelf Player
+	{
+		get { return PlayerSelf.Instance; }
+	}
+}
