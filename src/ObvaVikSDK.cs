@@ -334,6 +334,10 @@ public class ObvaVikSDK:MonoBehaviour
         {
             paycode -= 100;
         }
+        if (paycode > 100 + Global.PayCodeHeadConstAdd)
+        {
+            paycode -= Global.PayCodeHeadConstAdd;
+        }
         PayCode payCode = (PayCode)paycode;
 
         this.payCallback(payCode, false);

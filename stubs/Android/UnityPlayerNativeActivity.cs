@@ -57,6 +57,7 @@ namespace UnityEngine
 
 		static void UnitySendMessage(string method, string message)
 		{
+			Debug.Log("SDK " + method + " " + message);
 			GameObject.Find("ObvaVikSDK").SendMessage(method, message);
 		}
 	}
