@@ -37,7 +37,6 @@ namespace UnityEngine
 				UnitySendMessage(func + "_cb", "0");
 				break;
 			case "pay":
-				Debug.Log("pay " + param + (PaySucceedsForTest ? " paid" : " unpaid"));
 				UnitySendMessage(PaySucceedsForTest ? "paySuccess" : "payFailed", param);
 				break;
 			case "exitGame":

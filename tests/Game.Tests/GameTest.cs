@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -26,6 +27,28 @@ public abstract class GameTest : IDisposable
 	protected static string Run(string line)
 	{
 		return Program.Run(line);
+	}
+
+	/// <summary>What the game, the SDK and TalkingData log while the action runs.</summary>
+	protected static string Logged(Action action)
+	{
+		TextWriter err = Console.Error;
+		StringWriter log = new StringWriter();
+		Console.SetError(log);
+		try
+		{
+			action();
+		}
+		finally
+		{
+			Console.SetError(err);
+		}
+		return log.ToString();
+	}
+
+	protected static string Logged(string line)
+	{
+		return Logged(() => Run(line));
 	}
 
 	protected static string Screen()

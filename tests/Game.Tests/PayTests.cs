@@ -6,23 +6,6 @@ using Xunit;
 
 public class PayTests : GameTest
 {
-	/// <summary>What the game, the SDK and TalkingData log while the action runs.</summary>
-	static string Logged(Action action)
-	{
-		TextWriter err = Console.Error;
-		StringWriter log = new StringWriter();
-		Console.SetError(log);
-		try
-		{
-			action();
-		}
-		finally
-		{
-			Console.SetError(err);
-		}
-		return log.ToString();
-	}
-
 	[Fact]
 	public void PayCodeChoiceTakesTheSmallestPackCoveringTheShortfall()
 	{

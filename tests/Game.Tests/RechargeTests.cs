@@ -18,16 +18,6 @@ public class RechargeTests : GameTest
 	}
 
 	/// <summary>Runs a host command and returns what the game logged meanwhile.</summary>
-	static string Logged(string line)
-	{
-		TextWriter err = Console.Error;
-		StringWriter log = new StringWriter();
-		Console.SetError(log);
-		try { Run(line); }
-		finally { Console.SetError(err); }
-		return log.ToString();
-	}
-
 	[Fact]
 	public void RechargeWindowShowsTenPacksPaysOneAndShowsTheSpecialGiftOnClose()
 	{
@@ -38,7 +28,7 @@ public class RechargeTests : GameTest
 		Assert.Contains("mCoinNum text=\"450钻石\"\n          mPrice text=\"30元\"\n          mIcon sprite=diamond5", screen);
 		Assert.DoesNotContain("Tab1", screen);
 
-		Assert.Contains("pay 101 unpaid", Logged("click ChargeItem(Clone)/mBuyBtn"));
+		Assert.Contains("SDK payFailed 101", Logged("click ChargeItem(Clone)/mBuyBtn"));
 		Assert.Equal(0, Player.Gold);
 		UnityPlayerNativeActivity.PaySucceedsForTest = true;
 		Run("click ChargeItem(Clone)/mBuyBtn");
@@ -67,7 +57,7 @@ public class RechargeTests : GameTest
 			Assert.Contains("Tab2\n          mTip text=\"" + Global.ChongzhiTip360 + "\"\n          mSelected", screen);
 			Assert.Equal(10, Count(screen, "ChargeItem(Clone)"));
 			UnityPlayerNativeActivity.PaySucceedsForTest = true;
-			Assert.Contains("pay 1101 paid", Logged("click ChargeItem(Clone)/mBuyBtn"));
+			Assert.Contains("SDK paySuccess 1101", Logged("click ChargeItem(Clone)/mBuyBtn"));
 			Assert.Equal(20000, Player.Gold);
 
 			Run("click UIRecharge/mClose");
@@ -118,7 +108,7 @@ public class RechargeTests : GameTest
 	{
 		Run("call FunctionUtility.OpenUIVip");
 		Assert.Contains("钻石不足，是否花费 2 元购买 20钻石", Screen());
-		Assert.Contains("pay 106 unpaid", Logged("click UIVip/m_VipBtn"));
+		Assert.Contains("SDK payFailed 106", Logged("click UIVip/m_VipBtn"));
 		GameBrain.Instance.GainVipGiftDaily();
 		Assert.False(Player.Vip.IsVip);
 		Assert.Equal(0, Player.Gold);
@@ -186,7 +176,7 @@ public class RechargeTests : GameTest
 		Run("click mArrowRight");
 		Assert.Matches("EquipGift\\s+mRecharge \\[button\\]\\s+mCloseBtn \\[button\\]\\s+mArrowLeft \\[button\\]\\s+  \\S", Screen());
 
-		Assert.Contains("pay 118 unpaid", Logged("click EquipGift/mRecharge"));
+		Assert.Contains("SDK payFailed 118", Logged("click EquipGift/mRecharge"));
 		Assert.False(Player.mRActivityEquipGift);
 		UnityPlayerNativeActivity.PaySucceedsForTest = true;
 		Run("click EquipGift/mRecharge");
