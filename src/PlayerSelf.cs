@@ -76,6 +76,7 @@ public class PlayerSelf
         {
             self = new PlayerSelf();
             self.AddPartner(DataCache.HeroList[0].id);
+            self.XianshiTime = 7200f;    //限时礼包倒计时两小时
         }
         else
         {
