@@ -240,18 +240,10 @@ public class TableTests : GameTest
 	[Fact]
 	public void DebugUtilityStaysSilent()
 	{
-		TextWriter err = System.Console.Error;
-		StringWriter log = new StringWriter();
-		System.Console.SetError(log);
-		try
+		Assert.Equal("", Logged(() =>
 		{
 			DebugUtility.Log("quiet", "UI");
 			DebugUtility.LogError("quiet");
-		}
-		finally
-		{
-			System.Console.SetError(err);
-		}
-		Assert.Equal("", log.ToString());
+		}));
 	}
 }
