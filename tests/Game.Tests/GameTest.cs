@@ -51,6 +51,15 @@ public abstract class GameTest : IDisposable
 		return Logged(() => Run(line));
 	}
 
+	/// <summary>Redeems a code in the settings window, as a player gets diamonds without paying.</summary>
+	protected static void Redeem(string code)
+	{
+		Run("call FunctionUtility.OpenUISetting");
+		Run("click UISetting/m_EcodeBtn");
+		Run("type UISetting/m_ECodeEdit " + code);
+		Run("click UISetting/m_ECodeConfirmBtn");
+	}
+
 	protected static string Screen()
 	{
 		return Program.Run("screen");

@@ -74,10 +74,7 @@ public class RechargeTests : GameTest
 	[Fact]
 	public void AVipBoughtWithRedeemedDiamondsClaimsItsGiftOnce()
 	{
-		Run("call FunctionUtility.OpenUISetting");
-		Run("click UISetting/m_EcodeBtn");
-		Run("type UISetting/m_ECodeEdit XHYX2024");
-		Run("click UISetting/m_ECodeConfirmBtn");
+		Redeem("XHYX2024");
 		Run("call FunctionUtility.OpenUIVip");
 		Assert.Contains("m_Icon sprite=NoVip", Screen());
 		Assert.Contains("m_ConfirmTip text=\"是否花费 20 钻石购买？\"", Screen());

@@ -14,12 +14,6 @@ public class SettingTests : GameTest
 		return GameSystem.Instance.gameObject.GetComponents<AudioSource>();
 	}
 
-	private static void Redeem(string code)
-	{
-		Run("type UISetting/m_ECodeEdit " + code);
-		Run("click UISetting/m_ECodeConfirmBtn");
-	}
-
 	[Fact]
 	public void TheMusicButtonStopsAndRestartsTheBackgroundMusic()
 	{

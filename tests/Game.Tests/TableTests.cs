@@ -5,14 +5,6 @@ using Xunit;
 
 public class TableTests : GameTest
 {
-	private static void Redeem(string code)
-	{
-		Run("call FunctionUtility.OpenUISetting");
-		Run("click UISetting/m_EcodeBtn");
-		Run("type UISetting/m_ECodeEdit " + code);
-		Run("click UISetting/m_ECodeConfirmBtn");
-	}
-
 	[Fact]
 	public void EveryLookupAnswersFromItsTableAndNullForAnUnknownId()
 	{
