@@ -57,7 +57,7 @@ public class PlayerSelf
     /// </summary>
     [JsonIgnore]
     public int CtrlEId;
-    private int mShiWanPartnerId;
+    private int mShiWanPartnerId = Global.ZhaoXId;   //未选时试玩招新英雄
 
     public void Save()
     {
