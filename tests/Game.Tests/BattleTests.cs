@@ -123,7 +123,7 @@ public class BattleTests : GameTest
 	[Fact]
 	public void TheComboCountShowsAndFades()
 	{
-		Run("load Perfabs/UI/Combe");
+		Run("load Combe");
 		Run("call Combe.Display 12");
 		Combe combe = Object.FindObjectOfType<Combe>();
 		CanvasGroup group = combe.GetComponent<CanvasGroup>();
@@ -145,7 +145,7 @@ public class BattleTests : GameTest
 	{
 		Player.GetPartnerInfo(1001).Level = 3;
 		Fight(10101);
-		Run("load Perfabs/UI/PartnerHeadPanel");
+		Run("load PartnerHeadPanel");
 		PartnerHeadPanel head = Object.FindObjectOfType<PartnerHeadPanel>();
 		MainRole main = RoleUtility.GetMainRole();
 		main.mBuffIds.AddRange(new[] { 1, 4 });
@@ -200,7 +200,7 @@ public class BattleTests : GameTest
 	[Fact]
 	public void DelayActiveShowsItsObjectAfterTheDelay()
 	{
-		Run("load Perfabs/UI/DelayActive");
+		Run("load DelayActive");
 		GameObject obj = Object.FindObjectOfType<DelayActive>().obj;
 		Run("wait 2.8");
 		Assert.False(obj.activeSelf);
@@ -275,18 +275,7 @@ public class BattleTests : GameTest
 		Assert.DoesNotContain("PauseMenu", Screen());
 		ToolUtility.Pause();
 		Run("load PauseMenu");
-		TextWriter err = Console.Error;
-		StringWriter log = new StringWriter();
-		Console.SetError(log);
-		try
-		{
-			Run("click PauseMenu/mEixtToMenu");
-		}
-		finally
-		{
-			Console.SetError(err);
-		}
-		Assert.Contains("TalkingData OnFailed 10101 放弃", log.ToString());
+		Assert.Contains("TalkingData OnFailed 10101 放弃", Logged("click PauseMenu/mEixtToMenu"));
 		Run("wait 3");
 		Assert.IsType<GameMode>(GameSystem.Instance.mClient.mCurrentGameMode);
 	}
