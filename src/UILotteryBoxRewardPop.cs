@@ -36,7 +36,7 @@ public class UILotteryBoxRewardPop : MonoBehaviour
             GetDesc.SetActive(true);
             NeedDesc.SetActive(true);
             var needPoint = data.neededLuckNum;
-            var curPoint = PlayerSelf.Instance.LottoryLuckNum;
+            var curPoint = PlayerSelf.Instance.LottoryTimes;
             // Floored at 0 so a balance already past the requirement shows 0, not a negative.
             var leftPoint = needPoint - curPoint;
             leftPoint = leftPoint >= 0 ? leftPoint : 0;
