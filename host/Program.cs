@@ -154,8 +154,12 @@ public static class Program
 
 	static object Convert(string text, Type type)
 	{
+		if (text == "null" && !type.IsValueType)
+			return null;
 		if (type.IsEnum)
 			return Enum.Parse(type, text, true);
+		if (type == typeof(object))
+			return int.TryParse(text, out int number) ? number : text;
 		return System.Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
 	}
 
