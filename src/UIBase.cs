@@ -8,8 +8,15 @@ public class UIBase : MonoBehaviour
     public WindowID m_UiId;
     public WindowType m_UiType;
 
+    /// <summary>
+    /// 关闭动画播完后隐藏
+    /// </summary>
     public void OnAnimComplete(bool isStart)
     {
+        if (!isStart)
+        {
+            gameObject.SetActive(false);
+        }
         UIManager.Instance.UIAnimComplete(this, isStart);
     }
 }
