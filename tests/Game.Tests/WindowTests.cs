@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -166,9 +165,6 @@ public class WindowTests : GameTest
 		Sub("UINotice", WindowID.WindowID_Notice, WindowType.Popup).gameObject.AddComponent<Animator>();
 		DataUi notice = DataCache.GetUiDataById((int)WindowID.WindowID_Notice);
 		notice.startAni = "open";
-		StringWriter log = new StringWriter();
-		TextWriter stderr = System.Console.Error;
-		System.Console.SetError(log);
 		try
 		{
 			ui.ShowUI(WindowID.WindowID_Mall);
@@ -181,8 +177,7 @@ public class WindowTests : GameTest
 			Run("wait 0.1");
 			Assert.Equal(WindowID.WindowID_Role, Object.FindObjectOfType<UISubBase>().m_UiId);
 
-			ui.HideUI(WindowID.WindowID_Bag);
-			Assert.Contains("UI (id = WindowID_Bag) 不存在", log.ToString());
+			Assert.Contains("UI (id = WindowID_Bag) 不存在", Logged(() => ui.HideUI(WindowID.WindowID_Bag)));
 			ui.ShowUI(WindowID.WindowID_Notice);
 			ui.HideUI(WindowID.WindowID_Role);
 			Run("wait 0");
@@ -201,7 +196,6 @@ public class WindowTests : GameTest
 		finally
 		{
 			notice.startAni = null;
-			System.Console.SetError(stderr);
 		}
 	}
 
