@@ -14,11 +14,6 @@ namespace UnityEngine.Events
 			m_Calls.Add(call);
 		}
 
-		public void RemoveListener(UnityAction call)
-		{
-			m_Calls.Remove(call);
-		}
-
 		public void RemoveAllListeners()
 		{
 			m_Calls.Clear();

@@ -36,11 +36,6 @@ namespace UnityEngine
 			return m_GameObject.GetComponentsInChildren<T>(includeInactive);
 		}
 
-		public T GetComponentInChildren<T>()
-		{
-			return m_GameObject.GetComponentInChildren<T>();
-		}
-
 		/// <summary>
 		/// Calls this component's method of that name, private ones and those of base classes too, as the
 		/// engine calls its messages; what it throws is logged. Gives what the method returns.

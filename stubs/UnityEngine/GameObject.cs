@@ -139,11 +139,6 @@ namespace UnityEngine
 			return Tree(includeInactive).SelectMany(g => g.m_Components).OfType<T>().ToArray();
 		}
 
-		public T GetComponentInChildren<T>()
-		{
-			return GetComponentsInChildren<T>().FirstOrDefault();
-		}
-
 		/// <summary>Calls the method of that name (private too) on every component that has one.</summary>
 		public void SendMessage(string methodName, object value = null)
 		{
