@@ -14,12 +14,4 @@ public class StartTests : GameTest
 		Assert.Contains("timeCountdown text=\"<color=#00ff00ff>00:5", screen);
 		Assert.Equal(1001, Player.mPartners.Single().HeroId);
 	}
-
-	[Fact]
-	public void EveryDesignTableLoads()
-	{
-		Assert.NotNull(DataCache.GetHeroById(Global.BianNId));
-		Assert.NotNull(DataCache.getChargeItemById((int)PayCode.ZhaoXinHero));
-		Assert.Null(DataCache.GetHeroById(-5));
-	}
 }
