@@ -11,7 +11,7 @@ public class UIBuyDlg : UIWindow
         windowId = WindowID.WindowID_BuyDlg;
         windowType = WindowType.Popup;
 
-        m_CloseBtn.onClick.AddListener(OnCloseClick);
+        m_CloseBtn.onClick.AddListener(DoHideUI);
     }
 
     public void SetBuyItem(int mallId)
@@ -19,10 +19,5 @@ public class UIBuyDlg : UIWindow
         DataMall mall = DataCache.GetMallItemById(mallId);
         m_Name.text = mall.name;
         m_Price.text = "价格：" + mall.price;
-    }
-
-    private void OnCloseClick()
-    {
-        UIWindowManager.Instance.HideUIWindow(WinId);
     }
 }

@@ -11,17 +11,12 @@ public class UIDetailDialog : UIWindow
         windowId = WindowID.WindowID_Detail;
         windowType = WindowType.Popup;
 
-        m_CloseBtn.onClick.AddListener(OnCloseClick);
+        m_CloseBtn.onClick.AddListener(DoHideUI);
     }
 
     public void SetItemDetail(Item item, int from)
     {
         m_Name.text = DataCache.GetPropsById(item.EditId).name;
         m_Count.text = "数量：" + item.Number;
-    }
-
-    private void OnCloseClick()
-    {
-        UIWindowManager.Instance.HideUIWindow(WinId);
     }
 }

@@ -19,7 +19,7 @@ public class UIDrama : UIWindow
         windowType = WindowType.Popup;
 
         m_NextBtn.onClick.AddListener(ShowNext);
-        m_CloseBtn.onClick.AddListener(OnCloseClick);
+        m_CloseBtn.onClick.AddListener(DoHideUI);
     }
 
     public void StartDrama(List<DataDrama> lines)
@@ -33,14 +33,9 @@ public class UIDrama : UIWindow
     {
         if (m_Index >= m_Lines.Count)
         {
-            OnCloseClick();
+            DoHideUI();
             return;
         }
         m_Content.text = m_Lines[m_Index++].content;
-    }
-
-    private void OnCloseClick()
-    {
-        UIWindowManager.Instance.HideUIWindow(WinId);
     }
 }

@@ -16,7 +16,7 @@ public class UIFBSelect : UIWindow
         windowId = WindowID.WindowID_FBSelect;
         windowType = WindowType.Normal;
 
-        m_CloseBtn.onClick.AddListener(OnCloseClick);
+        m_CloseBtn.onClick.AddListener(DoHideUI);
     }
 
     /// <summary>
@@ -52,10 +52,5 @@ public class UIFBSelect : UIWindow
     {
         UIWindowManager.Instance.HideUIWindow(WinId);
         ToolUtility.ChangeScene(fbId, Global.FightScene);
-    }
-
-    private void OnCloseClick()
-    {
-        UIWindowManager.Instance.HideUIWindow(WinId);
     }
 }

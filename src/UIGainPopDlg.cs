@@ -19,7 +19,7 @@ public class UIGainPopDlg : UIWindow
         windowId = WindowID.WindowID_GainPop;
         windowType = WindowType.Popup;
 
-        m_CloseBtn.onClick.AddListener(OnCloseClick);
+        m_CloseBtn.onClick.AddListener(DoHideUI);
     }
 
     public void Display(List<Item> items, int gold, int diamond, bool isGain)
@@ -40,10 +40,5 @@ public class UIGainPopDlg : UIWindow
             go.transform.SetParent(m_ItemRoot.transform);
             go.GetComponent<UICailiaoItem>().init(item.EditId, item.Number);
         }
-    }
-
-    private void OnCloseClick()
-    {
-        UIWindowManager.Instance.HideUIWindow(WinId);
     }
 }

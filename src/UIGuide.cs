@@ -14,7 +14,7 @@ public class UIGuide : UIWindow
         windowId = WindowID.WindowID_Guide;
         windowType = WindowType.Popup;
 
-        m_CloseBtn.onClick.AddListener(OnCloseClick);
+        m_CloseBtn.onClick.AddListener(DoHideUI);
     }
 
     public void SetMask(Rect rect)
@@ -23,10 +23,5 @@ public class UIGuide : UIWindow
         rt.anchoredPosition = rect.center;
         rt.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, rect.width);
         rt.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, rect.height);
-    }
-
-    private void OnCloseClick()
-    {
-        UIWindowManager.Instance.HideUIWindow(WinId);
     }
 }

@@ -16,7 +16,7 @@ public class UIGuideNew : UIWindow
         windowId = WindowID.WindowID_GuideNew;
         windowType = WindowType.Popup;
 
-        m_CloseBtn.onClick.AddListener(OnCloseClick);
+        m_CloseBtn.onClick.AddListener(DoHideUI);
     }
 
     public void DoGuide(GameObject go, GuideItemNew item)
@@ -36,10 +36,5 @@ public class UIGuideNew : UIWindow
     {
         m_Content.text = item.mData.content;
         m_Arrow.transform.position = go.transform.position;
-    }
-
-    private void OnCloseClick()
-    {
-        UIWindowManager.Instance.HideUIWindow(WinId);
     }
 }

@@ -11,7 +11,7 @@ public class UIHeroDisplay : UIWindow
         windowId = WindowID.WindowID_HeroDisplay;
         windowType = WindowType.Popup;
 
-        m_CloseBtn.onClick.AddListener(OnCloseClick);
+        m_CloseBtn.onClick.AddListener(DoHideUI);
     }
 
     public void Init(int heroId)
@@ -19,10 +19,5 @@ public class UIHeroDisplay : UIWindow
         DataHero hero = DataCache.GetHeroById(heroId);
         m_Name.text = hero.name;
         m_Icon.sprite = BattleResMgr.Instance.GetUISprite(hero.modelIcon);
-    }
-
-    private void OnCloseClick()
-    {
-        UIWindowManager.Instance.HideUIWindow(WinId);
     }
 }

@@ -17,7 +17,7 @@ public class UIMarkPop : UIWindow
         windowId = WindowID.WindowID_MarkGain;
         windowType = WindowType.Popup;
 
-        m_CloseBtn.onClick.AddListener(OnCloseClick);
+        m_CloseBtn.onClick.AddListener(DoHideUI);
     }
 
     public void Display(int day)
@@ -27,10 +27,5 @@ public class UIMarkPop : UIWindow
         m_Icon.sprite = BattleResMgr.Instance.GetUISprite(sign.icon);
         m_Name.text = sign.name;
         m_Num.text = "x" + sign.num;
-    }
-
-    private void OnCloseClick()
-    {
-        UIWindowManager.Instance.HideUIWindow(WinId);
     }
 }

@@ -14,7 +14,7 @@ public class UINotice : UIWindow
         windowId = WindowID.WindowID_Notice;
         windowType = WindowType.Popup;
 
-        m_CloseBtn.onClick.AddListener(OnCloseClick);
+        m_CloseBtn.onClick.AddListener(DoHideUI);
     }
 
     public void InitData(int index)
@@ -22,10 +22,5 @@ public class UINotice : UIWindow
         List<int> ids = new List<int>(DataCache.BroadcastMap.Keys);
         ids.Sort();
         m_Content.text = DataCache.BroadcastMap[ids[index]].content;
-    }
-
-    private void OnCloseClick()
-    {
-        UIWindowManager.Instance.HideUIWindow(WinId);
     }
 }

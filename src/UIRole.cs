@@ -16,7 +16,7 @@ public class UIRole : UIWindow
         windowId = WindowID.WindowID_Role;
         windowType = WindowType.Normal;
 
-        m_CloseBtn.onClick.AddListener(OnCloseClick);
+        m_CloseBtn.onClick.AddListener(DoHideUI);
     }
 
     public void UIFuncSet(FunctionType funcType, object data)
@@ -24,10 +24,5 @@ public class UIRole : UIWindow
         m_StrengthPage.SetActive(funcType == FunctionType.EquipStrength);
         m_SkillPage.SetActive(funcType == FunctionType.Skill);
         m_JinjiePage.SetActive(funcType == FunctionType.EquipJinjie);
-    }
-
-    private void OnCloseClick()
-    {
-        UIWindowManager.Instance.HideUIWindow(WinId);
     }
 }
