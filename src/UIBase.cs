@@ -9,11 +9,20 @@ public class UIBase : MonoBehaviour
     public WindowType m_UiType;
 
     /// <summary>
-    /// 关闭动画播完后隐藏
+    /// 打开动画播完后界面自己显示，关闭动画播完后隐藏
     /// </summary>
     public void OnAnimComplete(bool isStart)
     {
-        if (!isStart)
+        UIWindow window = this as UIWindow;
+        if (window != null && isStart)
+        {
+            UIWindowManager.Instance.ShowUI(window);
+        }
+        else if (window != null)
+        {
+            window.DoHideUI();
+        }
+        else if (!isStart)
         {
             gameObject.SetActive(false);
         }

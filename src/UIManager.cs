@@ -247,6 +247,9 @@ public class UIManager : MonoBehaviour {
     }
 
     public void UIAnimComplete(UIBase ui, bool isStart) {
+        if (!isStart) {
+            UiOpenList.Remove(ui);
+        }
         // Peek throws if the queue is empty; only the head event is ended, and only when its id
         // matches this window.
         UIEvent ue = uiEvents.Peek();

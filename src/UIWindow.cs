@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// Base window. The isShown guard makes DoShowUI and DoHideUI idempotent, so repeated calls neither
 /// replay the animation nor fire the callback twice.
 /// </summary>
-public class UIWindow : MonoBehaviour
+public class UIWindow : UIBase
 {
     protected WindowID windowId;
     protected WindowType windowType;
@@ -44,11 +44,17 @@ public class UIWindow : MonoBehaviour
         private set;
     }
 
-    public virtual void InitWindowOnAwake() { }
+    public virtual void InitWindowOnAwake()
+    {
+        windowId = m_UiId;
+        windowType = m_UiType;
+    }
 
     void Awake()
     {
         InitWindowOnAwake();
+        m_UiId = windowId;
+        m_UiType = windowType;
     }
 
 	void Update () { }

@@ -52,6 +52,7 @@ public class UIWindowManager : MonoBehaviour
         }
         if (show)
         {
+            window.transform.SetAsLastSibling();
             window.DoShowUI(callback, data);
         }
         return window;
@@ -59,6 +60,8 @@ public class UIWindowManager : MonoBehaviour
 
     public void ShowUI(UIWindow window)
     {
+        mWindows[window.WinId] = window;
+        window.transform.SetAsLastSibling();
         window.DoShowUI(null, null);
     }
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections;
 
 /// <summary>
 /// 界面动画状态机：播放指定状态，播完通知界面
@@ -9,27 +8,30 @@ public class UiAnimationSM : StateMachineBehaviour
     public delegate void AnimationComplete(bool isStart);
     public AnimationComplete OnUiAnimationComplete;
 
+    private bool mIsStart;
+    private bool mWaiting;
+
     /// <summary>
-    /// 通知对象就是挂着这个动画机的界面，由它跑等待结束的协程
+    /// 通知对象就是挂着这个动画机的界面
     /// </summary>
     public void PlayAnimation(string name, bool isStart, bool immediately)
     {
         MonoBehaviour ui = (MonoBehaviour)OnUiAnimationComplete.Target;
+        mIsStart = isStart;
+        mWaiting = !immediately;
         ui.GetComponent<Animator>().Play(name);
         if (immediately)
         {
             OnUiAnimationComplete(isStart);
         }
-        else
-        {
-            ui.StartCoroutine(WaitAnimationEnd(isStart));
-        }
     }
 
-    private IEnumerator WaitAnimationEnd(bool isStart)
+    public override void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
-        // 替身的动画机没有片段，状态在下一帧结束
-        yield return null;
-        OnUiAnimationComplete(isStart);
+        if (mWaiting)
+        {
+            mWaiting = false;
+            OnUiAnimationComplete(mIsStart);
+        }
     }
 }

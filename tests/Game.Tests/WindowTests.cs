@@ -59,7 +59,7 @@ public class WindowTests : GameTest
 		Assert.Contains("m_Content text=\"转盘活动开启：每周抽奖次数达标可开启宝箱。\"", screen);
 		Assert.Contains("m_Name text=\"赤练鞭女\"\n      m_Icon sprite=head_1002", screen);
 		Assert.Contains("m_Name text=\"小经验药水\"\n      m_Price text=\"价格：2000\"", screen);
-		Assert.Contains("\n    UIWindow\n  PopupRoot", screen);
+		Assert.Contains("\n    UIMall\n  PopupRoot", screen);
 	}
 
 	[Fact]
@@ -117,8 +117,9 @@ public class WindowTests : GameTest
 		FunctionUtility.ShowMessageBox("购买", "确定吗？", d => got.Add(d.mResult + d.mData), 7, true);
 		Assert.Contains("mContent2 text=\"确定吗？\"\n      mContent1 text=\"购买\"\n      mContent3\n      mBtnOk [button]\n      mBtnCancel [button]\n      mOkIconBuy\n", Screen());
 		Run("click UIMessageBox/mBtnOk");
+		Run("call FunctionUtility.ShowHero 1002");
 		FunctionUtility.ShowMessageBox("提示", "确定吗？", d => got.Add(d.mResult + d.mData), 8);
-		Assert.Contains("mBtnCancel [button]\n      mOkIconNormal\n", Screen());
+		Assert.Contains("m_Icon sprite=head_1002\n    UIMessageBox\n      mContent2 text=\"确定吗？\"\n      mContent1 text=\"提示\"\n      mContent3\n      mBtnOk [button]\n      mBtnCancel [button]\n      mOkIconNormal\n", Screen());
 		Run("click UIMessageBox/mBtnCancel");
 		foreach (string button in new[] { "mBtnOk", "mShiWan", "mBtnCancel" })
 		{
@@ -147,56 +148,32 @@ public class WindowTests : GameTest
 		Assert.DoesNotContain("UIGuideNew", Screen());
 	}
 
-	static UISubBase Sub(string prefab, WindowID id, WindowType type)
-	{
-		UISubBase ui = Resources.Load<GameObject>(Global.UIPrefabPath + prefab).AddComponent<UISubBase>();
-		ui.m_UiId = id;
-		ui.m_UiType = type;
-		return ui;
-	}
-
 	[Fact]
-	public void UIManagersQueueRunsOneEventAtATimeANormalWindowReplacingTheOpenOne()
+	public void UIManagerRunsOneEventAtATimeAndThePopupsAnimationsEndBeforeItsShowAndHideDo()
 	{
-		UIManager ui = UIManager.Instance;
-		Assert.Same(GameObject.Find(Global.UIRoot), ui.UIRoot);
-		Sub("UIWindow", WindowID.WindowID_Mall, WindowType.Normal);
-		Sub("UIRole", WindowID.WindowID_Role, WindowType.Normal);
-		Sub("UINotice", WindowID.WindowID_Notice, WindowType.Popup).gameObject.AddComponent<Animator>();
-		DataUi notice = DataCache.GetUiDataById((int)WindowID.WindowID_Notice);
-		notice.startAni = "open";
-		try
-		{
-			ui.ShowUI(WindowID.WindowID_Mall);
-			Run("wait 0.1");
-			UISubBase mall = Object.FindObjectOfType<UISubBase>();
-			Assert.Equal("NormalRoot", mall.transform.parent.name);
-			ui.ShowUI(WindowID.WindowID_Role);
-			Run("wait 0");
-			Assert.Empty(Object.FindObjectsOfType<UISubBase>());
-			Run("wait 0.1");
-			Assert.Equal(WindowID.WindowID_Role, Object.FindObjectOfType<UISubBase>().m_UiId);
+		Assert.Contains("UI (id = WindowID_Bag) 不存在", Logged("call UIManager.Instance.HideUI WindowID_Bag"));
+		Run("call UIManager.Instance.ShowUI WindowID_Mall");
+		Run("call UIManager.Instance.ShowUI WindowID_Vip");
+		Assert.Contains("NormalRoot\n    UIMall(Clone)\n  PopupRoot", Screen());
+		Run("wait 0.1");
+		Assert.Contains("NormalRoot\n    UIVip(Clone)\n      m_VipBtn [button]\n      m_CloseBtn [button]\n      m_Icon sprite=NoVip\n      m_OldPrice text=\"40\"", Screen());
+		Run("click UIVip(Clone)/m_CloseBtn");
+		Assert.DoesNotContain("UIVip", Screen());
 
-			Assert.Contains("UI (id = WindowID_Bag) 不存在", Logged(() => ui.HideUI(WindowID.WindowID_Bag)));
-			ui.ShowUI(WindowID.WindowID_Notice);
-			ui.HideUI(WindowID.WindowID_Role);
-			Run("wait 0");
-			UISubBase shown = Object.FindObjectsOfType<UISubBase>()[1];
-			Assert.Equal("PopupRoot", shown.transform.parent.name);
-			Assert.Equal("open", shown.GetComponent<Animator>().playingState);
-			Assert.Equal(2, Object.FindObjectsOfType<UISubBase>().Length);
-			Run("wait 0.1");
-			ui.ShowUI(WindowID.WindowID_Notice);
-			Run("wait 0.1");
-			Assert.Same(shown, Object.FindObjectOfType<UISubBase>());
-			ui.CloseAllUI();
-			Run("wait 0");
-			Assert.True(shown == null);
-		}
-		finally
-		{
-			notice.startAni = null;
-		}
+		Run("call UIManager.Instance.ShowUI WindowID_Notice");
+		UINotice notice = Object.FindObjectOfType<UINotice>();
+		Assert.Equal("PopupRoot", notice.transform.parent.name);
+		Assert.False(notice.isShown);
+		Run("wait 0");
+		Assert.True(notice.isShown);
+		Run("call UIManager.Instance.HideUI WindowID_Notice");
+		Run("wait 0.1");
+		Assert.False(notice.gameObject.activeSelf);
+		Run("call UIManager.Instance.ShowUI WindowID_Notice");
+		Run("wait 0.1");
+		Assert.Contains("PopupRoot\n    SystemTip\n    WorldTips\n      mText\n    UINotice(Clone)\n      m_CloseBtn [button]", Screen());
+		Run("click UINotice(Clone)/m_CloseBtn");
+		Assert.DoesNotContain("UINotice", Screen());
 	}
 
 	[Fact]
