@@ -11,6 +11,10 @@ using Object = UnityEngine.Object;
 
 public static class Program
 {
+	/// <summary>The SDK's pay answers and what billing hands out: only the SDK and the game call them.</summary>
+	static readonly string[] Refused = { "ObvaVikSDK.paySuccess", "ObvaVikSDK.payFailed", "PayController.payCallback",
+		"PayController.getRewardWithPaycode", "GameBrain.RechargeSuccNotify", "GameBrain.AddDiamonds", "PlayerSelf.AddPartner", "BackPack.AddItem" };
+
 	static void Main()
 	{
 		Console.OutputEncoding = Encoding.UTF8;
@@ -136,6 +140,8 @@ public static class Program
 			type = target.GetType();
 		}
 		string name = names[names.Length - 1];
+		if (Refused.Contains(type.Name + "." + name))
+			throw new ArgumentException("no method " + name + " open to players");
 		MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance)
 			.FirstOrDefault(m => m.Name == name && args.Length <= m.GetParameters().Length
 				&& args.Length >= m.GetParameters().Count(p => !p.IsOptional));

@@ -334,10 +334,6 @@ public class ObvaVikSDK:MonoBehaviour
         {
             paycode -= 100;
         }
-        if (paycode > 100 + Global.PayCodeHeadConstAdd)
-        {
-            paycode -= Global.PayCodeHeadConstAdd;
-        }
         PayCode payCode = (PayCode)paycode;
 
         this.payCallback(payCode, false);

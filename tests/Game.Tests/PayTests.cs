@@ -31,6 +31,14 @@ public class PayTests : GameTest
 	}
 
 	[Fact]
+	public void TheHostRefusesThePayAnswersAndTheGrantsBillingSells()
+	{
+		Assert.Throws<ArgumentException>(() => Run("call ObvaVikSDK.Instance.paySuccess 109"));
+		Assert.Equal(0, Player.Diamond);
+		Assert.Equal(0, Player.RechargeSuccCount);
+	}
+
+	[Fact]
 	public void AnUnpaidPurchaseGrantsNothing()
 	{
 		string log = Logged(() => Run("call GameBrain.Instance.BuyCoinById Diamond160"));
@@ -94,7 +102,7 @@ public class PayTests : GameTest
 	}
 
 	[Fact]
-	public void TheBillingIdCarriesTheOperatorAnd360OffsetsAndTheAnswerUndoesThem()
+	public void TheBillingIdCarriesTheOperatorAnd360OffsetsAndAPaidAnswerUndoesThem()
 	{
 		foreach (MOBILE op in new[] { MOBILE.CM, MOBILE.UNI })
 			foreach (bool is360 in new[] { false, true })
@@ -108,7 +116,8 @@ public class PayTests : GameTest
 					int sent = 109 + (op == MOBILE.CM ? 0 : 100) + (is360 ? 1000 : 0);
 					Assert.Contains((paid ? "SDK paySuccess " : "SDK payFailed ") + sent, log);
 					Assert.Contains(is360 ? "CNY 0 360" : "CNY 0 ShotMessage", log);
-					Assert.Equal(PayCode.Diamond160, got);
+					if (paid)
+						Assert.Equal(PayCode.Diamond160, got);
 					Assert.Equal(paid, ok);
 				}
 		Assert.Equal(0, Player.Diamond);
