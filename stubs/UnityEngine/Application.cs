@@ -32,8 +32,11 @@ namespace UnityEngine
 		/// <summary>Set by Quit: the host stops.</summary>
 		public static bool isQuitting { get; internal set; }
 
+		/// <summary>Destroys every object, so each OnDestroy runs, and saves PlayerPrefs.</summary>
 		public static void Quit()
 		{
+			foreach (Transform root in GameObject.s_Roots.ToArray())
+				root.gameObject.DestroyNow();
 			PlayerPrefs.Save();
 			isQuitting = true;
 		}

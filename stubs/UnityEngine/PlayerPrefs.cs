@@ -48,11 +48,6 @@ namespace UnityEngine
 			Values[key] = value;
 		}
 
-		public static bool HasKey(string key)
-		{
-			return Values.ContainsKey(key);
-		}
-
 		/// <summary>Writes the values to the file.</summary>
 		public static void Save()
 		{

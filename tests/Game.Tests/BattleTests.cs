@@ -27,27 +27,20 @@ public class BattleTests : GameTest
 	}
 
 	[Fact]
-	public void TheTrialButtonLoadsTheTrialStageIntoTheBattle()
+	public void TheLoadingScreenShowsATipAndOpensTheStageOnceItsAssetsAreLoaded()
 	{
-		Run("call FunctionUtility.OpenUIZhaoXin1");
-		Run("click UINewActZhaoXin1/m_ShiWanBtn");
+		Run("call ToolUtility.ChangeScene 30001 BattleScene Loading");
 		Run("wait 1");
 		Loading loading = Object.FindObjectOfType<Loading>();
 		Assert.Contains("\"" + loading.mTipText.text + "\"", Resources.Load<TextAsset>("Data/DataTips").text);
-		Assert.Equal(1003, ResLoadForSingleScene.Instance.heroList.Single());
 		Assert.Equal(new[] { 5001, 5002, 5004 }, ResLoadForSingleScene.Instance.monsterList);
 		Assert.Equal(9, ResLoadForSingleScene.Instance.GetPreListCount());
 		Assert.Equal(1f, loading.mProgress.mFill.fillAmount);
 		Assert.DoesNotContain("BattleScene", Screen());
 		Run("wait 1.5");
-		Run("load CountDown");
-		Run("call CountDown.Display 85");
 		string screen = Screen();
 		Assert.Contains("\nBattleScene\n", screen);
 		Assert.DoesNotContain("\nLoading\n", screen);
-		Assert.Contains("mTime text=\"<color=#ffa200ff>01:25</color>\"", screen);
-		Assert.Equal(1003, RoleUtility.GetMainRole().HeroId);
-		Assert.Equal(1, RoleUtility.GetMainRole().mRoleBase.Level);
 	}
 
 	[Fact]

@@ -56,8 +56,8 @@ public abstract class GameTest : IDisposable
 	{
 		Run("call FunctionUtility.OpenUISetting");
 		Run("click UISetting/m_EcodeBtn");
-		Run("type UISetting/m_ECodeEdit " + code);
-		Run("click UISetting/m_ECodeConfirmBtn");
+		Run("type UISetting/m_ECodePanel/m_ECodeEdit " + code);
+		Run("click UISetting/m_ECodePanel/m_ECodeConfirmBtn");
 	}
 
 	protected static string Screen()

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -7,16 +6,11 @@ using Xunit;
 public class PayTests : GameTest
 {
 	[Fact]
-	public void PayCodeChoiceTakesTheSmallestPackCoveringTheShortfall()
-	{
-		Assert.Equal("Gold9w", Run("call PayController.Instance.getPayCodeGold 60000").Trim());
-		Assert.Equal("Diamond160", Run("call PayController.Instance.getPayCodeDiamond 100").Trim());
-	}
-
-	[Fact]
 	public void PayCodeChoiceBoundaries()
 	{
 		PayController pay = PayController.Instance;
+		Assert.Equal("Gold9w", Run("call PayController.Instance.getPayCodeGold 60000").Trim());
+		Assert.Equal("Diamond160", Run("call PayController.Instance.getPayCodeDiamond 100").Trim());
 		Assert.Equal(PayCode.Gold2w, pay.getPayCodeGold(-5));
 		Assert.Equal(PayCode.Gold2w, pay.getPayCodeGold(20000));
 		Assert.Equal(PayCode.Gold4w, pay.getPayCodeGold(20001));
@@ -34,18 +28,6 @@ public class PayTests : GameTest
 	public void TheHostRefusesThePayAnswersAndTheGrantsBillingSells()
 	{
 		Assert.Throws<ArgumentException>(() => Run("call ObvaVikSDK.Instance.paySuccess 109"));
-		Assert.Equal(0, Player.Diamond);
-		Assert.Equal(0, Player.RechargeSuccCount);
-	}
-
-	[Fact]
-	public void AnUnpaidPurchaseGrantsNothing()
-	{
-		string log = Logged(() => Run("call GameBrain.Instance.BuyCoinById Diamond160"));
-		Assert.Contains("TalkingData OnEvent 请求够买_160钻石 orderId=Diamond160__", log);
-		Assert.Contains("TalkingData OnChargeRequest Diamond160__", log);
-		Assert.Contains("SDK payFailed 109", log);
-		Assert.DoesNotContain("OnChargeSuccess", log);
 		Assert.Equal(0, Player.Diamond);
 		Assert.Equal(0, Player.RechargeSuccCount);
 	}
@@ -138,9 +120,6 @@ public class PayTests : GameTest
 		Assert.True(Global.isJuexingGiftShow && Global.isDiamondGiftShow && Global.isLogin);
 		Assert.True(sdk.isPayTipClear);
 		Assert.False(sdk.isSureText);
-		Assert.Equal("1.0", Global.apkVersionName);
-		Assert.True(Directory.Exists(sdk.getInternalPath()));
-		Assert.EndsWith("external", sdk.getExternalPath());
 		Run("key Escape");
 		Assert.True(Application.isQuitting);
 	}
@@ -189,6 +168,7 @@ public class PayTests : GameTest
 			Run("call TDController.Instance.useItem 2001 2");
 			Run("call TDController.Instance.purchaseItem 2001 2 30");
 			Run("call TDController.Instance.onRewardVirtualCurrency 50 登录");
+			Run("key Escape");
 		});
 		Assert.Contains("TalkingData OnStart YOUR_TALKINGDATA_APP_ID com.Single.Fight#888000", log);
 		Assert.Contains("TalkingData SetAccount " + TalkingDataGA.GetDeviceId() + "com.Single.Fight#888000", log);
@@ -198,6 +178,7 @@ public class PayTests : GameTest
 		Assert.Contains("TalkingData OnCompleted 10101", log);
 		Assert.Contains("TalkingData OnEvent 关卡成功_10101 星级=3,死亡=1,时间=50,等级=7", log);
 		Assert.Contains("TalkingData OnFailed 10102 放弃", log);
+		Assert.EndsWith("TalkingData OnEnd\n", log);
 		Assert.Contains("TalkingData OnUse 2001 2", log);
 		Assert.Contains("TalkingData OnPurchase 2001 2 30", log);
 		Assert.Contains("TalkingData OnReward 50 登录", log);

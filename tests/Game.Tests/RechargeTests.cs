@@ -16,7 +16,6 @@ public class RechargeTests : GameTest
 		return Player.mBackPack.mItems.Where(i => i.EditId == id).Sum(i => i.Number);
 	}
 
-	/// <summary>Runs a host command and returns what the game logged meanwhile.</summary>
 	[Fact]
 	public void RechargeWindowShowsTenPacksPaysOneAndShowsTheSpecialGiftOnClose()
 	{

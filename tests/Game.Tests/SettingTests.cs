@@ -90,7 +90,6 @@ public class SettingTests : GameTest
 	[Fact]
 	public void AValidCodeGrantsItsRewardOnce()
 	{
-		Run("click UISetting/m_EcodeBtn");
 		Redeem("XHYX2024");
 		string screen = Screen();
 		Assert.Contains("钻石 x20", screen);
@@ -110,7 +109,7 @@ public class SettingTests : GameTest
 	[Fact]
 	public void EmptyUnknownAndExpiredCodesAreRefused()
 	{
-		Run("click UISetting/m_EcodeBtn");
+		Assert.DoesNotContain("m_ECodeEdit", Screen());
 		Redeem("   ");
 		Assert.Contains("兑换码不能为空", Screen());
 		Redeem("NOPE");
@@ -121,5 +120,7 @@ public class SettingTests : GameTest
 		Assert.Contains("m_ECodeEdit input=\"\"", Screen());
 		Assert.Equal(0, Player.Diamond);
 		Assert.Empty(Player.userECode.obsoleteList);
+		Run("click UISetting/m_ECodePanel/m_ECodeBlock");
+		Assert.DoesNotContain("m_ECodeEdit", Screen());
 	}
 }

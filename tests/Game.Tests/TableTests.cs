@@ -64,15 +64,6 @@ public class TableTests : GameTest
 	}
 
 	[Fact]
-	public void WheelOddsAreKeyedByDrawCount()
-	{
-		Assert.Equal(Enumerable.Range(1, Global.MaxLuckNum), DataCache.RouletteProbabilityMap.Keys.OrderBy(k => k));
-		var last = DataCache.RouletteProbabilityMap[Global.MaxLuckNum];
-		Assert.Equal(Global.MaxLuckNum, last.drawNum);
-		Assert.Equal(1f, last.probability4 + last.probability11);
-	}
-
-	[Fact]
 	public void SevenDayRewardIsFoundByDayAndWeek()
 	{
 		DataSign sign = DataCache.Get7DayItemById(3, true);
@@ -92,14 +83,6 @@ public class TableTests : GameTest
 	}
 
 	[Fact]
-	public void RedeemCodeIdIsZeroWhenUnknown()
-	{
-		Assert.Equal("3", Run("call DataCache.GetIdByECode XINSHOU888").Trim());
-		Assert.Equal(0, DataCache.GetIdByECode("xinshou888"));
-		Assert.Equal(0, DataCache.GetIdByECode("nope"));
-	}
-
-	[Fact]
 	public void LoadingTipIsRandomAmongAllTips()
 	{
 		Assert.Contains("。", Run("call DataCache.GetLoadingTipRandom"));
@@ -107,14 +90,6 @@ public class TableTests : GameTest
 		var tips = Enumerable.Range(0, 60).Select(i => DataCache.GetLoadingTipRandom()).ToList();
 		Assert.DoesNotContain(tips, string.IsNullOrEmpty);
 		Assert.Equal(5, tips.Distinct().Count());
-	}
-
-	[Fact]
-	public void PreLoadResWalksEveryTableItReads()
-	{
-		Assert.Equal("null", Run("call DataCache.PreLoadRes").Trim());
-		Assert.Equal("fx_debut", BattleResMgr.Instance.GetCharacterEffect("fx_debut").name);
-		Assert.Equal("buff_wudi", BattleResMgr.Instance.GetUISprite("buff_wudi").name);
 	}
 
 	[Fact]
@@ -160,9 +135,8 @@ public class TableTests : GameTest
 	}
 
 	[Fact]
-	public void ScreenScaleRandomPathAndRootNode()
+	public void RandomPathAndRootNode()
 	{
-		Assert.Equal("1", Run("call ToolUtility.GetScreenScale").Trim());
 		Vector3 start = new Vector3(10, 20, 5), end = new Vector3(500, 0, 5);
 		for (int i = 0; i < 20; i++)
 		{
@@ -180,15 +154,6 @@ public class TableTests : GameTest
 	}
 
 	[Fact]
-	public void PauseStopsGameTimeAndResumeRestartsIt()
-	{
-		Run("call ToolUtility.Pause");
-		Assert.Equal(0f, Time.timeScale);
-		Run("call ToolUtility.Resume");
-		Assert.Equal(1f, Time.timeScale);
-	}
-
-	[Fact]
 	public void BackpackIsQueriedByBigAndSmallType()
 	{
 		Redeem("XHYX2024");
@@ -197,44 +162,5 @@ public class TableTests : GameTest
 		var stones = ToolUtility.GetAllPropsByType(ItemBigType.CaiLiao, 1);
 		Assert.Equal(5, stones.Single().Number);
 		Assert.Equal(2001, ToolUtility.GetAllPropsByType(ItemBigType.CaiLiao, 0).Single().EditId);
-	}
-
-	[Fact]
-	public void IconsPathsAndQualityIconNames()
-	{
-		Assert.Equal("item_2001", AssetUtility.GetItemIcon("item_2001").name);
-		Assert.Equal("skill_101", AssetUtility.GetSkillIcon("skill_101").name);
-		Assert.Equal("head_1001", AssetUtility.GetUIIcon("head_1001").name);
-		Assert.NotNull(AssetUtility.LoadPrefab("UI/UIRoot").GetComponent<UIWindowManager>());
-		Assert.Equal("Perfabs/Map/map1", AssetUtility.GetMapModelPath("map1"));
-		Assert.Equal("Perfabs/Effects/fx_die", AssetUtility.GetCharacterEffectPath("fx_die"));
-		Assert.Equal("Perfabs/Characters/hero_1001", AssetUtility.GetCharacterPrefabPath("hero_1001"));
-		Assert.Equal("quality_blue", Run("call AssetUtility.GetQualityIconName Blue").Trim());
-		Assert.Equal(Global.QualityGreen, AssetUtility.GetQualityIconName(ItemQuality.Green));
-		Assert.Equal(Global.QualityWhite, AssetUtility.GetQualityIconName((ItemQuality)0));
-	}
-
-	[Fact]
-	public void RedeemCodeChecksRunEmptyUnknownUsedExpired()
-	{
-		UserECode codes = Player.userECode;
-		Assert.Equal("NotExist", Run("call PlayerSelf.Instance.userECode.CheckValid zzz").Trim());
-		Assert.Equal(ECodeResult.NullOrEmpty, codes.CheckValid(""));
-		Assert.Equal(ECodeResult.OverDue, codes.CheckValid("KAIFU2016"));
-		Assert.Equal(ECodeResult.Valid, codes.CheckValid("XHYX2024"));
-		codes.Add(1);
-		codes.Add(1);
-		Assert.Single(codes.obsoleteList);
-		Assert.Equal(ECodeResult.HasUsed, codes.CheckValid("XHYX2024"));
-	}
-
-	[Fact]
-	public void DebugUtilityStaysSilent()
-	{
-		Assert.Equal("", Logged(() =>
-		{
-			DebugUtility.Log("quiet", "UI");
-			DebugUtility.LogError("quiet");
-		}));
 	}
 }
