@@ -51,15 +51,15 @@ public class WindowTests : GameTest
 		Run("call FunctionUtility.ShowHero 1002");
 		Run("call FunctionUtility.ShowBuyDlg 1");
 		Run("call FunctionUtility.OpenUIMall");
+		Run("call FunctionUtility.OpenUIRole Skill");
 		string screen = Screen();
-		Assert.Contains("UIRole\n      m_CloseBtn [button]\n      m_SkillPage\n", screen);
+		Assert.Contains("\n    UIMall\n    UIRole\n      m_CloseBtn [button]\n      m_SkillPage\n  PopupRoot", screen);
 		Assert.False(Find("PopupRoot/WorldTips/mText").activeSelf);
 		Assert.Contains("20001 text=\"铜钱试炼\" [button]\n          Mark", screen);
 		Assert.Contains("m_Title text=\"第2天签到奖励\"\n      m_Icon sprite=item_2001\n      m_Name text=\"小经验药水\"\n      m_Num text=\"x2\"", screen);
 		Assert.Contains("m_Content text=\"转盘活动开启：每周抽奖次数达标可开启宝箱。\"", screen);
 		Assert.Contains("m_Name text=\"赤练鞭女\"\n      m_Icon sprite=head_1002", screen);
 		Assert.Contains("m_Name text=\"小经验药水\"\n      m_Price text=\"价格：2000\"", screen);
-		Assert.Contains("\n    UIMall\n  PopupRoot", screen);
 	}
 
 	[Fact]
