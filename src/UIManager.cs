@@ -86,6 +86,9 @@ public class UIManager : MonoBehaviour {
     }
 
     public void ShowUI(WindowID uiId, object data = null, UICallback callback = null) {
+        UiOpenList.RemoveAll((UIBase s) => {
+            return !s.gameObject.activeSelf;
+        });
         DataUi ui_data = DataCache.GetUiDataById((int)uiId);
         if(ui_data == null) {
             return;
@@ -125,6 +128,9 @@ public class UIManager : MonoBehaviour {
     }
 
     public void HideUI(WindowID uiId) {
+        UiOpenList.RemoveAll((UIBase s) => {
+            return !s.gameObject.activeSelf;
+        });
         UIBase ui = GetUiById(uiId);
         if(ui == null) {
             Debug.LogError(string.Format("UI (id = {0}) 不存在", uiId));

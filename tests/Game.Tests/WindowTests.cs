@@ -174,6 +174,14 @@ public class WindowTests : GameTest
 		Assert.Contains("PopupRoot\n    SystemTip\n    WorldTips\n      mText\n    UINotice(Clone)\n      m_CloseBtn [button]", Screen());
 		Run("click UINotice(Clone)/m_CloseBtn");
 		Assert.DoesNotContain("UINotice", Screen());
+		Run("call UIManager.Instance.ShowUI WindowID_Notice");
+		Run("wait 0.1");
+		Assert.Contains("UINotice(Clone)", Screen());
+		Run("call UIManager.Instance.HideUI WindowID_Notice");
+		Run("call UIManager.Instance.ShowUI WindowID_Vip");
+		Run("wait 0.1");
+		Assert.DoesNotContain("UINotice", Screen());
+		Assert.Contains("NormalRoot\n    UIVip(Clone)", Screen());
 	}
 
 	[Fact]
