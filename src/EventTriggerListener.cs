@@ -58,12 +58,12 @@ public class EventTriggerListener : MonoBehaviour,IPointerClickHandler,IPointerD
 		if(onDown != null)
 			onDown(gameObject);
 
-		// The window timer is not restarted here, so it runs from the earlier press; three quick
-		// presses give two double clicks.
 		if (m_LastClick && onDoubleClick != null)
 			onDoubleClick(gameObject);
 
-		m_LastClick = true;
+		// A double click uses up both presses; a first press opens a new window.
+		m_LastClick = !m_LastClick;
+		m_ClickEllapsed = 0;
 
 		m_IsPressed = true;
 		m_IsLongPressed = false;

@@ -350,8 +350,8 @@ public class ObvaVikSDK:MonoBehaviour
     {
         if (Application.platform == RuntimePlatform.Android)
         {
-            AndroidJavaClass jc = new AndroidJavaClass("com.Single.Fight.UnityPlayerNativeActivity");
-            jc.CallStatic("invokeJava", funcName, parameter);
+            using (AndroidJavaClass jc = new AndroidJavaClass("com.Single.Fight.UnityPlayerNativeActivity"))
+                jc.CallStatic("invokeJava", funcName, parameter);
         }
 
     }

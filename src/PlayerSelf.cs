@@ -32,6 +32,7 @@ public class PlayerSelf
     //轮盘
     public int LottoryLuckNum;
     public int LottoryTimes;
+    /// <summary>Bit n is set once box n is claimed this week.</summary>
     public int LottoryTimesUsed;
     public DateTime LottoryLastTime;
     public int lastRouletteIndex;

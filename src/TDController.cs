@@ -135,7 +135,7 @@ public class TDController : MonoBehaviour
 	{
 		if(!Global.TDSwitch)return;
 		
-		if (Application.platform == RuntimePlatform.Android)
+		if (Application.platform == RuntimePlatform.Android && account != null)
 			account.SetLevel(level);
 	}
 

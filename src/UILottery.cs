@@ -118,7 +118,6 @@ public class UILottery : UIWindow
         if (index != -1)
             PlayerSelf.Instance.lastRouletteIndex = index;
         PlayerSelf.Instance.LottoryTimes = mRouletteTimes;
-        // Stamping the current time here moves the countdown's starting point to this spin.
         PlayerSelf.Instance.LottoryLastTime = DateTime.Now;
         PlayerSelf.Instance.Save();
         foreach (var box in uiLotteryRewardBoxes)
@@ -148,8 +147,10 @@ public class UILottery : UIWindow
         TxtTimeCount.text = getLastTime();
 
         // Works on a copy of the material so setting _Progress does not change the shared asset;
-        // each call copies the current material again.
-        ImgLuckStone.material = ToolUtility.DuplicateMaterial(ImgLuckStone.material);
+        // each call copies the current material again and destroys the copy made before.
+        Material oldMaterial = ImgLuckStone.material;
+        ImgLuckStone.material = ToolUtility.DuplicateMaterial(oldMaterial);
+        Destroy(oldMaterial);
 
         // Cleared first because Awake already filled the map and Dictionary.Add throws on a
         // duplicate key.
@@ -244,9 +245,9 @@ public class UILottery : UIWindow
 
     private string getLastTime()
     {
-        // Countdown assumes the week ends 7 days after LottoryLastTime; each field counts down
+        // Counts down to next Monday, when checkSameWeek starts a new week; each field counts down
         // from its maximum, and seconds start at 60, not 59.
-        var timeSpan = DateTime.Now.Subtract(PlayerSelf.Instance.LottoryLastTime);
+        var timeSpan = DateTime.Now.Subtract(DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7)));
         var day = 6 - timeSpan.Days;
         var hour = 23 - timeSpan.Hours;
         var minutes = 59 - timeSpan.Minutes;
@@ -271,9 +272,7 @@ public class UILottery : UIWindow
 
         Debug.Log("lastDay:" + lastDay);
 
-        // Uses DayOfYear only, so across a new year the difference goes negative and counts as a
-        // different week.
-        var days = curTime.DayOfYear - lastTime.DayOfYear;
+        var days = (curTime.Date - lastTime.Date).Days;
         if (days >= 7 || days < 0)
             return false;
 
@@ -464,7 +463,7 @@ public class UILottery : UIWindow
     private int getRandomIndex(int luckNum)
     {
         // Weights are scaled by 10000 and turned into a running total; a random number in
-        // 1..ceil(total) picks the first slot whose running total covers it. Example: weights 0.2,
+        // 1..floor(total) picks the first slot whose running total covers it. Example: weights 0.2,
         // 0.3, 0.5 give totals 2000, 5000, 10000, so 4321 picks slot 1.
         var probabilityList = new List<float>();
         var newValList = new List<float>();
@@ -497,7 +496,7 @@ public class UILottery : UIWindow
             newValList.Add(probabilityList[i] + lastVal);
             Debug.Log("index:" + i + " probability:" + newValList[i]);
         }
-        var max = Mathf.CeilToInt(newValList[newValList.Count - 1]);
+        var max = Mathf.FloorToInt(newValList[newValList.Count - 1]);
         Debug.Log("Max:" + max);
         var randomNum = UnityEngine.Random.Range(0, max) + 1;
         Debug.Log("randomNum:" + randomNum);
@@ -511,7 +510,7 @@ public class UILottery : UIWindow
             else if (randomNum > newValList[i - 1] && randomNum <= newValList[i])
                 index = i;
         }
-        // Stays -1 if no range matches, and callers then index the slot map with -1.
+        // Stays -1 only when the total is under 1, and callers then index the slot map with -1.
         return index;
     }
 

@@ -32,9 +32,8 @@ public class UILotteryRewardBox : MonoBehaviour
 
         if (curPoint >= dataBox.neededLuckNum)
         {
-            // LottoryTimesUsed adds up each claimed box's requirement, so this check only holds if
-            // the thresholds relate to that sum.
-            if (usedPoint >= dataBox.neededLuckNum)
+            // LottoryTimesUsed holds one bit per box claimed this week.
+            if ((usedPoint & (1 << mBoxIndex)) != 0)
             {
                 ImgGetReward.enabled = false;
                 ImgCover.enabled = true;
@@ -84,9 +83,9 @@ public class UILotteryRewardBox : MonoBehaviour
         UILottery.Instance.showRewardPop(dataBox, mCurBoxState);
         if (mCurBoxState == BoxState.NotGot)
         {
-            // Claiming adds the threshold to the used count and grants rewardNum1 diamonds, then
+            // Claiming sets this box's bit in the used mask and grants rewardNum1 diamonds, then
             // notifies listeners so the diamond text updates.
-            PlayerSelf.Instance.LottoryTimesUsed += dataBox.neededLuckNum;
+            PlayerSelf.Instance.LottoryTimesUsed |= 1 << mBoxIndex;
             PlayerSelf.Instance.Diamond += dataBox.rewardNum1;
             PlayerSelf.Instance.Save();
             DelegateEventHandle.ResUpdateNotify();

@@ -190,8 +190,8 @@ public class UIManager : MonoBehaviour {
             if(goOpen != null) {
                 UIBase ui = goOpen.GetComponent<UIBase>();
                 if(ui == null) {
-                    // If the prefab has no UIBase the event stays in Process and the queue stalls
-                    // behind it.
+                    // A prefab with no UIBase ends the event so the queue keeps moving.
+                    ue.m_EventState = UIEventState.End;
                     return;
                 }
 
@@ -224,6 +224,9 @@ public class UIManager : MonoBehaviour {
                     ui.OnAnimComplete(true);
                 }
             }
+        }
+        else {
+            ue.m_EventState = UIEventState.End;
         }
     }
 

@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-	public class AndroidJavaObject
+	public class AndroidJavaObject : IDisposable
 	{
 		protected readonly string m_ClassName;
 
@@ -18,6 +18,11 @@ namespace UnityEngine
 			if (m_ClassName == UnityPlayerNativeActivity.ClassName)
 				return (T)(object)UnityPlayerNativeActivity.Call(methodName);
 			throw new InvalidOperationException("java.lang.NoSuchMethodError: " + m_ClassName + "." + methodName);
+		}
+
+		/// <summary>Releases the Java reference: nothing is held here.</summary>
+		public void Dispose()
+		{
 		}
 	}
 }

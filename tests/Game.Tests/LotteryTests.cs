@@ -43,7 +43,8 @@ public class LotteryTests : GameTest
 		Assert.Contains("TxtDiamondNum text=\"35\"", screen);
 		Assert.Contains("TxtLuckPoint text=\"7\"", screen);
 		Assert.Contains("TxtRoTimes text=\"3\"", screen);
-		Assert.Matches("TxtTimeCount text=\"6天23:59:[56]\\d\"", screen);
+		DateTime now = DateTime.Now;
+		Assert.Contains(string.Format("TxtTimeCount text=\"{0}天{1:00}:{2:00}:", 6 - ((int)now.DayOfWeek + 6) % 7, 23 - now.Hour, 59 - now.Minute), screen);
 		Assert.Equal(0.11f, win.ImgLuckStone.material.GetFloat("_Progress"), 3);
 	}
 
@@ -109,6 +110,25 @@ public class LotteryTests : GameTest
 	}
 
 	[Fact]
+	public void OddsThatDoNotAddUpToAWholeNumberStillDraw()
+	{
+		DataRouletteProbability odds = DataCache.RouletteProbabilityMap[1];
+		DataCache.RouletteProbabilityMap[1] = new DataRouletteProbability { drawNum = 1, probability1 = 0.00015f };
+		try
+		{
+			Open(20);
+			UnityEngine.Random.InitState(2);
+			Run("click UILottery/BtnBuyOnce");
+			Assert.Equal(0, Player.lastRouletteIndex);
+			Assert.Equal(1, Player.LottoryTimes);
+		}
+		finally
+		{
+			DataCache.RouletteProbabilityMap[1] = odds;
+		}
+	}
+
+	[Fact]
 	public void RareDrawResetsLuckAndItsOwnedPartnerSlotShowsTheNextRow()
 	{
 		Open(20, 95);
@@ -139,9 +159,9 @@ public class LotteryTests : GameTest
 	[Fact]
 	public void BoxesFollowThisWeeksSpinsAndPayOnce()
 	{
-		Open(20, 0, 9, 5);
+		Open(40, 0, 9);
 		Run("wait 0.1");
-		Assert.True(Box(1).ImgGot.enabled);
+		Assert.True(Box(1).ImgGetReward.enabled);
 		Assert.True(Box(2).ImgCover.enabled && !Box(2).ImgGetReward.enabled);
 		Run("click Box2/BtnBox");
 		Assert.Equal("1", UILottery.Instance.uiLotteryBoxReward.TxtNeedPoint.text);
@@ -154,7 +174,9 @@ public class LotteryTests : GameTest
 		Run("click Box2/BtnBox");
 		Run("click Box2/BtnBox");
 		Assert.Equal(diamond + 20, Player.Diamond);
-		Assert.True(Box(2).ImgGot.enabled && Box(1).ImgGot.enabled);
+		Run("wait 10");
+		Run("click UILottery/BtnBuyOnce");
+		Assert.True(Box(2).ImgGot.enabled && Box(1).ImgGetReward.enabled);
 		Assert.True(Box(3).ImgCover.enabled && !Box(3).ImgGot.enabled);
 	}
 

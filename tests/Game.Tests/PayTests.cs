@@ -192,9 +192,11 @@ public class PayTests : GameTest
 		string log = Logged(() =>
 		{
 			td.onRewardVirtualCurrency(50, "登录");
+			td.updateLevel(3);
 			Run("wait 11");
 		});
 		Assert.DoesNotContain("OnReward", log);
+		Assert.DoesNotContain("SetLevel", log);
 		log = Logged(() =>
 		{
 			td.enabled = true;

@@ -182,6 +182,20 @@ public class WindowTests : GameTest
 		Run("wait 0.1");
 		Assert.DoesNotContain("UINotice", Screen());
 		Assert.Contains("NormalRoot\n    UIVip(Clone)", Screen());
+
+		DataUi bag = DataCache.GetUiDataById((int)WindowID.WindowID_Bag);
+		bag.prefab = "UIMissing";
+		try
+		{
+			Run("call UIManager.Instance.ShowUI WindowID_Bag");
+			Run("call UIManager.Instance.ShowUI WindowID_Notice");
+			Run("wait 0.2");
+			Assert.Contains("UINotice(Clone)", Screen());
+		}
+		finally
+		{
+			bag.prefab = "UIBag";
+		}
 	}
 
 	[Fact]
