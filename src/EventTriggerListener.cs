@@ -61,7 +61,7 @@ public class EventTriggerListener : MonoBehaviour,IPointerClickHandler,IPointerD
 		if (m_LastClick && onDoubleClick != null)
 			onDoubleClick(gameObject);
 
-		// A double click uses up both presses; a first press opens a new window.
+		// A double click uses up both presses; a first press starts a new wait.
 		m_LastClick = !m_LastClick;
 		m_ClickEllapsed = 0;
 

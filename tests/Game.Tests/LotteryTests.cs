@@ -5,12 +5,11 @@ using Xunit;
 
 public class LotteryTests : GameTest
 {
-	static UILottery Open(int diamond, int luck = 0, int times = 0, int used = 0)
+	static UILottery Open(int diamond, int luck = 0, int times = 0)
 	{
 		Player.Diamond = diamond;
 		Player.LottoryLuckNum = luck;
 		Player.LottoryTimes = times;
-		Player.LottoryTimesUsed = used;
 		Player.LottoryLastTime = DateTime.Now;
 		Run("call FunctionUtility.OpenUIRouleete");
 		return UILottery.Instance;
