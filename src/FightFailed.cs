@@ -55,7 +55,7 @@ public class FightFailed : MonoBehaviour, ReviveHandleNotify.Listener
             GameBrain.Instance.Revive();
         }
     }
-    private static PayCallbackDelegate que1 = (pCode, isSucc) =>//复活钻石支付回调
+    private static PayCallbackDelegate reviveRechargeCallback = (pCode, isSucc) =>//复活钻石支付回调
     {
         if (isSucc)
         {
@@ -82,7 +82,7 @@ public class FightFailed : MonoBehaviour, ReviveHandleNotify.Listener
         int cost = Global.ReviveGoodsNeed - PlayerSelf.Instance.Diamond;
         PayCode pCode = PayController.Instance.getPayCodeDiamond(cost);
         Time.timeScale = 0;
-        PayController.Instance.payRMB(pCode, que1,false);
+        PayController.Instance.payRMB(pCode, reviveRechargeCallback,false);
     }
 
     void OnExitClick(GameObject go)

@@ -42,8 +42,8 @@ public class UIMessageBox : UIWindow
 	/// Kept from the last InitContent; a null message leaves the previous callback and data in
 	/// place.
 	/// </summary>
-	Callback mCallback1 = null;
-	object mData1 = null;
+	Callback mMsgCallback = null;
+	object mMsgData = null;
 	
 	public override void InitWindowOnAwake ()
 	{
@@ -60,8 +60,8 @@ public class UIMessageBox : UIWindow
             mContent2.text = msg.mContext2;
             mContent1.text = msg.mContext1;
             mContent3.text = msg.mContext3;
-			mCallback1 = msg.mCallback;
-			mData1 = msg.mData;
+			mMsgCallback = msg.mCallback;
+			mMsgData = msg.mData;
 		}
 
         // The two icons are always set to opposite states, and the buy icon shows only when the
@@ -76,24 +76,24 @@ public class UIMessageBox : UIWindow
         // after this one is queued to close.
         UIWindowManager.Instance.HideUIWindow(WinId);
 
-		if (mCallback1 != null) {
+		if (mMsgCallback != null) {
 			CallbackData data = new CallbackData() {
 				mResult = OKString,
-				mData = mData1
+				mData = mMsgData
 			};
-			mCallback1(data);
+			mMsgCallback(data);
 		}
     }
     public void OnButtonCancel(GameObject go)
     {
         UIWindowManager.Instance.HideUIWindow(WinId);
 
-		if (mCallback1 != null) {
+		if (mMsgCallback != null) {
 			CallbackData data = new CallbackData() {
 				mResult = CancelString,
-				mData = mData1
+				mData = mMsgData
 			};
-			mCallback1(data);
+			mMsgCallback(data);
 		}
     }
 }

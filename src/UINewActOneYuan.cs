@@ -21,7 +21,7 @@ public class UINewActOneYuan : UIWindow
     /// <summary>
     /// Never assigned in the code shown, so the purchase call is given this field's default value.
     /// </summary>
-    EPartType m_CurPary;
+    EPartType m_CurPart;
 
     public override void InitWindowOnAwake()
     {
@@ -80,7 +80,7 @@ public class UINewActOneYuan : UIWindow
         // order does not change the result.
         StartCoroutine(ReActiveBtn(1f));
         m_BuyBtn.interactable = false;
-        GameBrain.Instance.NewActOneYuanBuy(m_CurPary);
+        GameBrain.Instance.NewActOneYuanBuy(m_CurPart);
     }
 
     IEnumerator ReActiveBtn(float time)

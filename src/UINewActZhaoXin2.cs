@@ -90,28 +90,28 @@ public class UINewActZhaoXin2 : UIWindow
         // Charge item 125 feeds the "all" bundle, 127 the hero bundle and 126 the equip bundle;
         // the ids are not in button order. getChargeItemById's result is used without a null
         // check, so each id must exist in the charge table.
-        DataCharging xx = DataCache.getChargeItemById(125);
-        m_OldAllPrice.text = xx.listCost;
-        m_NewAllPrice.text = xx.diamondPrice.ToString();
+        DataCharging dataCharging = DataCache.getChargeItemById(125);
+        m_OldAllPrice.text = dataCharging.listCost;
+        m_NewAllPrice.text = dataCharging.diamondPrice.ToString();
         if (Global.NewJiFeiSwitch)
         {
-            m_ConfirmTip1.text = ToolUtility.GetJiFeiTip(xx.diamondPrice);
+            m_ConfirmTip1.text = ToolUtility.GetJiFeiTip(dataCharging.diamondPrice);
         }
 
-        xx = DataCache.getChargeItemById(127);
-        m_OldHeroPrice.text = xx.listCost;
-        m_NewHeroPrice.text = xx.diamondPrice.ToString();
+        dataCharging = DataCache.getChargeItemById(127);
+        m_OldHeroPrice.text = dataCharging.listCost;
+        m_NewHeroPrice.text = dataCharging.diamondPrice.ToString();
         if (Global.NewJiFeiSwitch)
         {
-            m_ConfirmTip2.text = ToolUtility.GetJiFeiTip(xx.diamondPrice);
+            m_ConfirmTip2.text = ToolUtility.GetJiFeiTip(dataCharging.diamondPrice);
         }
 
-        xx = DataCache.getChargeItemById(126);
-        m_OldEquipPrice.text = xx.listCost;
-        m_NewEquipPrice.text = xx.diamondPrice.ToString();
+        dataCharging = DataCache.getChargeItemById(126);
+        m_OldEquipPrice.text = dataCharging.listCost;
+        m_NewEquipPrice.text = dataCharging.diamondPrice.ToString();
         if (Global.NewJiFeiSwitch)
         {
-            m_ConfirmTip3.text = ToolUtility.GetJiFeiTip(xx.diamondPrice);
+            m_ConfirmTip3.text = ToolUtility.GetJiFeiTip(dataCharging.diamondPrice);
         }
 
     }

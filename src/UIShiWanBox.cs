@@ -27,7 +27,7 @@ public class UIShiWanBox : UIWindow
     public static string ShiWString = "ShiWan";
     public static string CancelString = "Cancel";
     
-    private Callback mCallback1;
+    private Callback mMsgCallback;
     private object mData;
 
     public class CallbackData
@@ -64,7 +64,7 @@ public class UIShiWanBox : UIWindow
         {
             mContent1.text = msg.mContext1;
             mContent2.text = msg.mContext2;
-            mCallback1 = msg.mCallback;
+            mMsgCallback = msg.mCallback;
             mData = msg.mData;
         }
         GuideManagerNew.Instance.OnUIActive(base.name);
@@ -77,36 +77,36 @@ public class UIShiWanBox : UIWindow
     public void OnButtonOk(GameObject go)
     {
         UIWindowManager.Instance.HideUIWindow(WinId);
-        if (mCallback1 != null)
+        if (mMsgCallback != null)
         {
             CallbackData data = new CallbackData();
             data.mResult = OKString;
             data.mData = mData;
-            mCallback1(data);
+            mMsgCallback(data);
         }
     }
 
     public void OnButtonSW(GameObject go)
     {
         UIWindowManager.Instance.HideUIWindow(WinId);
-        if (mCallback1 != null)
+        if (mMsgCallback != null)
         {
             CallbackData data = new CallbackData();
             data.mResult = ShiWString;
             data.mData = mData;
-            mCallback1(data);
+            mMsgCallback(data);
         }
     }
 
     public void OnButtonCancel(GameObject go)
     {
         UIWindowManager.Instance.HideUIWindow(WinId);
-        if (mCallback1 != null)
+        if (mMsgCallback != null)
         {
             CallbackData data = new CallbackData();
             data.mResult = CancelString;
             data.mData = mData;
-            mCallback1(data);
+            mMsgCallback(data);
         }
     }
 }
