@@ -44,7 +44,7 @@ public class UINewActBN1 : UIWindow {
 
     public override void OnShow() {
         // Assumes charge item 122 exists; a null result throws here.
-        DataCharging data = DataCache.getChargeItemById(122);
+        DataCharging data = DataCache.getChargeItemById((int)PayCode.BianNvAll);
 
         m_OldPrice.text = data.listCost;
         m_NewPrice.text = data.diamondPrice.ToString();

@@ -78,21 +78,21 @@ public class UINewActBN2 : UIWindow {
 
         // The same data variable is reused for items 122, 124 and 123 in turn; none is checked for
         // null.
-        DataCharging data = DataCache.getChargeItemById(122);
+        DataCharging data = DataCache.getChargeItemById((int)PayCode.BianNvAll);
         m_OldAllPrice.text = data.listCost;
         m_NewAllPrice.text = data.diamondPrice.ToString();
         if (Global.NewJiFeiSwitch) {
             m_BuyAllTip.text = ToolUtility.GetJiFeiTip(data.diamondPrice);
         }
 
-        data = DataCache.getChargeItemById(124);
+        data = DataCache.getChargeItemById((int)PayCode.BianNvHero);
         m_OldHeroPrice.text = data.listCost;
         m_NewHeroPrice.text = data.diamondPrice.ToString();
         if (Global.NewJiFeiSwitch) {
             m_BuyHeroTip.text = ToolUtility.GetJiFeiTip(data.diamondPrice);
         }
 
-        data = DataCache.getChargeItemById(123);
+        data = DataCache.getChargeItemById((int)PayCode.BianNvEquip);
         m_OldEquipPrice.text = data.listCost;
         m_NewEquipPrice.text = data.diamondPrice.ToString();
         if (Global.NewJiFeiSwitch) {

@@ -39,7 +39,7 @@ public class UINewActBuff : UIWindow {
         m_BuyIcon2.gameObject.SetActive(!Global.NewJiFeiSwitch);
         m_ConfirmTip.gameObject.SetActive(Global.NewJiFeiSwitch);
 
-        DataCharging data = DataCache.getChargeItemById(111);
+        DataCharging data = DataCache.getChargeItemById((int)PayCode.BUFFGift);
         // Unlike the other windows, a missing item is logged and the prices are left unchanged.
         if(data == null) {
             Debug.LogError(string.Format("计费点 {0} 不存在", PayCode.BUFFGift));

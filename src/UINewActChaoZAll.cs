@@ -85,19 +85,19 @@ public class UINewActChaoZAll : UIWindow
 
         // Unlike the single-offer windows, there is no null check here, so a missing charge item
         // throws before the remaining prices are filled in.
-        DataCharging dataCharging = DataCache.getChargeItemById(119);
+        DataCharging dataCharging = DataCache.getChargeItemById((int)PayCode.ChaoZhiStone);
         m_OldStonePrice.text = dataCharging.listCost;
         m_NewStonePrice.text = dataCharging.diamondPrice.ToString();
         if(Global.NewJiFeiSwitch)
             m_ConfirmTip1.text = ToolUtility.GetJiFeiTip(dataCharging.diamondPrice);
 
-        dataCharging = DataCache.getChargeItemById(120);
+        dataCharging = DataCache.getChargeItemById((int)PayCode.ChaoZhiTuzhi);
         m_OldTuzhiPrice.text = dataCharging.listCost;
         m_NewTuzhiPrice.text = dataCharging.diamondPrice.ToString();
         if (Global.NewJiFeiSwitch)
             m_ConfirmTip2.text = ToolUtility.GetJiFeiTip(dataCharging.diamondPrice);
 
-        dataCharging = DataCache.getChargeItemById(121);
+        dataCharging = DataCache.getChargeItemById((int)PayCode.ChaoZhiUp);
         m_OldUpPrice.text = dataCharging.listCost;
         m_NewUpPrice.text = dataCharging.diamondPrice.ToString();
         if (Global.NewJiFeiSwitch)

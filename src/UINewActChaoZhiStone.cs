@@ -53,7 +53,7 @@ public class UINewActChaoZhiStone : UIWindow
         m_BuyIcon2.SetActive(!Global.NewJiFeiSwitch);
         m_ConfirmTip.gameObject.SetActive(Global.NewJiFeiSwitch);
 
-        DataCharging dataCharging = DataCache.getChargeItemById(119);
+        DataCharging dataCharging = DataCache.getChargeItemById((int)PayCode.ChaoZhiStone);
         // A missing charge item is logged and the price texts keep whatever they showed before.
         if (dataCharging == null)
         {

@@ -53,7 +53,7 @@ public class UINewActChaoZhiTuzhi : UIWindow
         m_BuyIcon2.SetActive(!Global.NewJiFeiSwitch);
         m_ConfirmTip.gameObject.SetActive(Global.NewJiFeiSwitch);
 
-        DataCharging dataCharging = DataCache.getChargeItemById(120);
+        DataCharging dataCharging = DataCache.getChargeItemById((int)PayCode.ChaoZhiTuzhi);
         // When the item is missing, only an error is logged and the texts are left unchanged.
         if (dataCharging == null)
         {

@@ -50,7 +50,7 @@ public class UINewActChaoZhiUp : UIWindow
         m_BuyIcon2.SetActive(!Global.NewJiFeiSwitch);
         m_ConfirmTip.gameObject.SetActive(Global.NewJiFeiSwitch);
 
-        DataCharging dataCharging = DataCache.getChargeItemById(121);
+        DataCharging dataCharging = DataCache.getChargeItemById((int)PayCode.ChaoZhiUp);
         // When the item is missing, only an error is logged and the texts are left unchanged.
         if (dataCharging == null)
         {

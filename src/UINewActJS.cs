@@ -50,7 +50,7 @@ public class UINewActJS : UIWindow
 
         // When charge item 112 is missing, only an error is logged and the price texts are left as
         // they were.
-        DataCharging dataCharging = DataCache.getChargeItemById(112);
+        DataCharging dataCharging = DataCache.getChargeItemById((int)PayCode.JSEquip);
         if (dataCharging == null)
         {
             Debug.LogError(string.Format("计费点 {0} 不存在", PayCode.JSEquip));

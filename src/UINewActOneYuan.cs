@@ -48,7 +48,7 @@ public class UINewActOneYuan : UIWindow
 
         // When charge item 115 is missing, only an error is logged and the price texts are left as
         // they were.
-        DataCharging dataCharging = DataCache.getChargeItemById(115);
+        DataCharging dataCharging = DataCache.getChargeItemById((int)PayCode.OneYuan);
         if (dataCharging == null)
         {
             Debug.LogError(string.Format("计费点 {0} 不存在", PayCode.OneYuan));

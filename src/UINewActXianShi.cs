@@ -53,7 +53,7 @@ public class UINewActXianShi : UIWindow
         m_BuyIcon2.SetActive(false);
         m_ConfirmTip.gameObject.SetActive(Global.NewJiFeiSwitch);
 
-        DataCharging dataCharging = DataCache.getChargeItemById(113);
+        DataCharging dataCharging = DataCache.getChargeItemById((int)PayCode.XianShi);
         if (dataCharging == null)
         {
             Debug.LogError(string.Format("计费点 {0} 不存在", PayCode.XianShi));

@@ -60,7 +60,7 @@ public class UINewActZhaoXin1 : UIWindow
 
         // There is no null check here, so a missing item 125 throws, both on show and on every
         // resource update.
-        DataCharging dataCharging = DataCache.getChargeItemById(125);
+        DataCharging dataCharging = DataCache.getChargeItemById((int)PayCode.ZhaoXinAll);
 
         m_ValueOld.text = dataCharging.listCost;
         m_ValueNew.text = dataCharging.diamondPrice.ToString();

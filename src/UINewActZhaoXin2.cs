@@ -90,7 +90,7 @@ public class UINewActZhaoXin2 : UIWindow
         // Charge item 125 feeds the "all" bundle, 127 the hero bundle and 126 the equip bundle;
         // the ids are not in button order. getChargeItemById's result is used without a null
         // check, so each id must exist in the charge table.
-        DataCharging dataCharging = DataCache.getChargeItemById(125);
+        DataCharging dataCharging = DataCache.getChargeItemById((int)PayCode.ZhaoXinAll);
         m_OldAllPrice.text = dataCharging.listCost;
         m_NewAllPrice.text = dataCharging.diamondPrice.ToString();
         if (Global.NewJiFeiSwitch)
@@ -98,7 +98,7 @@ public class UINewActZhaoXin2 : UIWindow
             m_ConfirmTip1.text = ToolUtility.GetJiFeiTip(dataCharging.diamondPrice);
         }
 
-        dataCharging = DataCache.getChargeItemById(127);
+        dataCharging = DataCache.getChargeItemById((int)PayCode.ZhaoXinHero);
         m_OldHeroPrice.text = dataCharging.listCost;
         m_NewHeroPrice.text = dataCharging.diamondPrice.ToString();
         if (Global.NewJiFeiSwitch)
@@ -106,7 +106,7 @@ public class UINewActZhaoXin2 : UIWindow
             m_ConfirmTip2.text = ToolUtility.GetJiFeiTip(dataCharging.diamondPrice);
         }
 
-        dataCharging = DataCache.getChargeItemById(126);
+        dataCharging = DataCache.getChargeItemById((int)PayCode.ZhaoXinEquip);
         m_OldEquipPrice.text = dataCharging.listCost;
         m_NewEquipPrice.text = dataCharging.diamondPrice.ToString();
         if (Global.NewJiFeiSwitch)

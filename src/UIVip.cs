@@ -75,7 +75,7 @@ public class UIVip : UIWindow
     private void UpdateState()
     {
         // Charge item 114 supplies the displayed prices and the billing tip.
-        DataCharging dataCharging = DataCache.getChargeItemById(114);
+        DataCharging dataCharging = DataCache.getChargeItemById((int)PayCode.Vip);
         m_OldPrice.text = dataCharging.listCost;
         m_NewPrice.text = dataCharging.diamondPrice.ToString();
 
