@@ -28,8 +28,7 @@ public class AssetUtility  {
 	{
 		// Every prefab path is resolved under the "Perfabs/" folder in Resources, spelled as the
 		// folder is named.
-		GameObject go = Resources.Load("Perfabs/"+path) as GameObject;
-        return go;
+		return Resources.Load("Perfabs/"+path) as GameObject;
 	}
 
     /// <summary>

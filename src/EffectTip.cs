@@ -28,7 +28,7 @@ public class EffectTip : MonoBehaviour
         GameObject itemPref = BattleResMgr.Instance.GetUIGameobject("EffectTipItem");
         if (itemPref != null)
         {
-            GameObject itemGO = Instantiate(itemPref) as GameObject;
+            GameObject itemGO = Instantiate(itemPref);
             RectTransform rt = itemGO.GetComponent<RectTransform>();
             rt.SetParent(GetComponent<RectTransform>());
             rt.anchoredPosition = new Vector2(0f, 120f);

@@ -66,7 +66,6 @@ public class ObvaVikSDK:MonoBehaviour
     /// </summary>
     public void login(Action<bool> callback = null)
     {
-        onLoginCallback = null;
         onLoginCallback = callback;
         if (Application.platform == RuntimePlatform.Android)
         {

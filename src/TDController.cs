@@ -86,9 +86,7 @@ public class TDController : MonoBehaviour
 		String itemID = "ShotMessage";
 		if(is360){itemID = "360";}
 		
-		float virtualCurrencyAmount = 0;
-		
-		virtualCurrencyAmount = rewardItem.rewardGold;
+		float virtualCurrencyAmount = rewardItem.rewardGold;
 		
 		sendCustomEvent("请求够买_" + itemNameCN, dictionary);
 		

@@ -85,14 +85,12 @@ public class ToolUtility  {
 	
 	public static BattleMode GetBattleMode()
 	{
-		BattleMode mode = GameSystem.Instance.mClient.mCurrentGameMode as BattleMode;
-		return mode;
+		return GameSystem.Instance.mClient.mCurrentGameMode as BattleMode;
 	}
 	
 	public static BattleScene GetBattleScene()
 	{
-		BattleScene scene = GameSystem.Instance.mClient.mCurrentGameMode.mGameScene as BattleScene;
-		return scene;
+		return GameSystem.Instance.mClient.mCurrentGameMode.mGameScene as BattleScene;
 	}
 
     public static bool CheckCampCanHit(RoleCamp camp1, RoleCamp camp2)
@@ -113,8 +111,7 @@ public class ToolUtility  {
 
     public static Material DuplicateMaterial(Material material)
     {
-        Material newMaterial = new Material(material);
-        return newMaterial;
+        return new Material(material);
     }
 
 	public static bool CheckFirstGame()

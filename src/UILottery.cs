@@ -185,7 +185,7 @@ public class UILottery : UIWindow
         get
         {
             // Clamped to 1 because luck can exceed MaxLuckNum until a rare prize resets it.
-            var v = ((float)_mCurLuckNum / (float)Global.MaxLuckNum);
+            var v = (float)_mCurLuckNum / Global.MaxLuckNum;
             return v > 1 ? 1 : v;
         }
     }

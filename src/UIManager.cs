@@ -64,10 +64,9 @@ public class UIManager : MonoBehaviour {
     }
 
     private UIBase GetSameTypeUi(WindowType type) {
-        UIBase ui = UiOpenList.Find((UIBase s) => {
+        return UiOpenList.Find((UIBase s) => {
             return s.m_UiType == type;
         });
-        return ui;
     }
 
     private bool CheckUiExist(WindowID id) {
@@ -78,11 +77,9 @@ public class UIManager : MonoBehaviour {
     }
 
     private UIBase GetUiById(WindowID id) {
-        UIBase ui = UiOpenList.Find((UIBase s) => {
+        return UiOpenList.Find((UIBase s) => {
             return s.m_UiId == id;
         });
-
-        return ui;
     }
 
     public void ShowUI(WindowID uiId, object data = null, UICallback callback = null) {
@@ -183,10 +180,9 @@ public class UIManager : MonoBehaviour {
         // animation plays.
         ue.m_EventState = UIEventState.Process;
 
-        UnityEngine.Object objTmp = Resources.Load(Global.UIPrefabPath + ui_data.prefab);
-        GameObject goTmp = objTmp as GameObject;
-        if(goTmp != null) {
-            GameObject goOpen = GameObject.Instantiate(goTmp) as GameObject;
+        GameObject prefab = Resources.Load(Global.UIPrefabPath + ui_data.prefab) as GameObject;
+        if(prefab != null) {
+            GameObject goOpen = GameObject.Instantiate(prefab);
             if(goOpen != null) {
                 UIBase ui = goOpen.GetComponent<UIBase>();
                 if(ui == null) {

@@ -148,7 +148,7 @@ public class UIRecharge : UIWindow
         {
             if (i < mGold.Count)
             {
-                GameObject go = GameObject.Instantiate(pref) as GameObject;
+                GameObject go = GameObject.Instantiate(pref);
                 AddChild(go, i * 2);
                 ChargeItem item = go.GetComponent<ChargeItem>();
                 if (item != null)
@@ -163,7 +163,7 @@ public class UIRecharge : UIWindow
 
             if (i < mDiamond.Count)
             {
-                GameObject go = GameObject.Instantiate(pref) as GameObject;
+                GameObject go = GameObject.Instantiate(pref);
                 AddChild(go, i * 2 + 1);
                 ChargeItem item = go.GetComponent<ChargeItem>();
                 if (item != null)
