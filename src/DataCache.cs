@@ -106,8 +106,6 @@ public class DataCache
     private static List<DataRechargeAward> rechargeAwardList;
     public static Dictionary<int, DataRechargeAward> RechargeAwardMap = new Dictionary<int, DataRechargeAward>();
 
-    private static Dictionary<string, int> jw;
-
     private void LoadAllTables()
     {
     }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using Core;
-using System.Collections.Generic;
 
 
 /// <summary>
@@ -375,7 +374,6 @@ public class ObvaVikSDK:MonoBehaviour
 	
     #region 支付代码
     public PayCallbackDelegate payCallback;
-    static Dictionary<string, int> lf;
     #endregion
     void Start()
     {
