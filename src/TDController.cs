@@ -14,7 +14,7 @@ public class TDController : MonoBehaviour
 	
 	private TDGAAccount account;
 	
-	private bool startOver = false;
+	private bool sessionStarted = false;
 	
 	private string channelID = "888000";
 	private string appID = "YOUR_TALKINGDATA_APP_ID";
@@ -58,7 +58,7 @@ public class TDController : MonoBehaviour
 
 		account = TDGAAccount.SetAccount(TalkingDataGA.GetDeviceId()+_channelID);
 		
-		startOver = true;
+		sessionStarted = true;
 	}
 	
 	//游戏充值统计
@@ -117,7 +117,7 @@ public class TDController : MonoBehaviour
 		if(!Global.TDSwitch)return;
 		
 		// Until init has started the session, the reward is retried every 5 seconds with no limit.
-		if (startOver)
+		if (sessionStarted)
 			TDGAVirtualCurrency.OnReward(amount, reason);
 		else
 			StartCoroutine(retryRewardVirtualCurrency(amount, reason)); 
@@ -231,7 +231,7 @@ public class TDController : MonoBehaviour
 
 	void OnDestroy()
 	{
-		if (startOver)
+		if (sessionStarted)
 		{
 			//Release all cached stat data, must be called.
 			TalkingDataGA.OnEnd();
@@ -241,7 +241,7 @@ public class TDController : MonoBehaviour
 	void OnApplicationFocus(bool isFocus)
 	{
 		// Sessions are ended on focus loss and restarted on regain only after init has run.
-		if (startOver)
+		if (sessionStarted)
 		{
 			if (isFocus)
 				TalkingDataGA.OnStart(appID, channelID);

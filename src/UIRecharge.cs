@@ -112,9 +112,9 @@ public class UIRecharge : UIWindow
         // grids.
         ClearAllGrids();
 
-        Dictionary<int, DataRecharge> mRechargeList = DataCache.GetAllRecharge();
+        Dictionary<int, DataRecharge> rechargeMap = DataCache.GetAllRecharge();
 
-        if (mRechargeList == null)
+        if (rechargeMap == null)
         {
             return;
         }
@@ -122,21 +122,21 @@ public class UIRecharge : UIWindow
         // coinType 0 counts as gold and any other value as diamond. The two lists are interleaved,
         // gold at even slots and diamond at odd ones, so with 3 gold and 5 diamond the loop runs 5
         // times.
-        List<DataRecharge> mGold = new List<DataRecharge>();
-        List<DataRecharge> mDiamond = new List<DataRecharge>();
-        foreach (var item in mRechargeList)
+        List<DataRecharge> goldList = new List<DataRecharge>();
+        List<DataRecharge> diamondList = new List<DataRecharge>();
+        foreach (var item in rechargeMap)
         {
             if (item.Value.coinType == 0)
             {
-                mGold.Add(item.Value);
+                goldList.Add(item.Value);
             }
             else
             {
-                mDiamond.Add(item.Value);
+                diamondList.Add(item.Value);
             }
         }
 
-        int count = Mathf.Max(mGold.Count, mDiamond.Count);
+        int count = Mathf.Max(goldList.Count, diamondList.Count);
 
         GameObject pref = BattleResMgr.Instance.GetUIGameobject("ChargeItem");
         if (pref == null)
@@ -146,7 +146,7 @@ public class UIRecharge : UIWindow
 
         for (int i = 0; i < count; i++)
         {
-            if (i < mGold.Count)
+            if (i < goldList.Count)
             {
                 GameObject go = GameObject.Instantiate(pref);
                 AddChild(go, i * 2);
@@ -156,12 +156,12 @@ public class UIRecharge : UIWindow
                     mChargeItemList.Add(item);
                     // GetCoinSprite indexes the icon arrays directly, so each icon value must be
                     // within mGoldIcons or mDiamondIcons.
-                    item.SetItem(mGold[i].coinNum, CoinType.Gold, mGold[i].price, GetCoinSprite(CoinType.Gold, mGold[i].icon), gameObject);
+                    item.SetItem(goldList[i].coinNum, CoinType.Gold, goldList[i].price, GetCoinSprite(CoinType.Gold, goldList[i].icon), gameObject);
 
                 }
             }
 
-            if (i < mDiamond.Count)
+            if (i < diamondList.Count)
             {
                 GameObject go = GameObject.Instantiate(pref);
                 AddChild(go, i * 2 + 1);
@@ -169,7 +169,7 @@ public class UIRecharge : UIWindow
                 if (item != null)
                 {
                     mChargeItemList.Add(item);
-                    item.SetItem(mDiamond[i].coinNum, CoinType.Diamond, mDiamond[i].price, GetCoinSprite(CoinType.Diamond, mDiamond[i].icon), gameObject);
+                    item.SetItem(diamondList[i].coinNum, CoinType.Diamond, diamondList[i].price, GetCoinSprite(CoinType.Diamond, diamondList[i].icon), gameObject);
                 }
             }
         }
